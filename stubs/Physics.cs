@@ -52,9 +52,9 @@ namespace UnityEngine
             foreach (SphereCollider sphere in colliders.Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 Vector3 m = origin - sphere.transform.position;
-                float along = Vector3.Dot(m, d), outside = Vector3.Dot(m, m) - sphere.radius * sphere.radius;
-                float distance = -along - MathF.Sqrt(along * along - outside);
-                if (outside > 0 && distance >= 0 && distance <= maxDistance)
+                float along = Vector3.Dot(m, d);
+                float distance = -along - MathF.Sqrt(along * along - Vector3.Dot(m, m) + sphere.radius * sphere.radius);
+                if (distance >= 0 && distance <= maxDistance)
                 {
                     maxDistance = distance;
                     hitInfo.collider = sphere;
