@@ -106,10 +106,12 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new();
 
+        internal static IEnumerable<T> All<T>() => objects.SelectMany(o => o.components).OfType<T>();
+
         public static void Frame(float dt)
         {
             Time.deltaTime = dt;
-            List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = All<MonoBehaviour>().ToList();
             var running = behaviours.SelectMany(b => b.coroutines.Select(c => (b, c))).ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {

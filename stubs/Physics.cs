@@ -1,6 +1,5 @@
 // Stand-in for Unity's physics: sphere colliders only, hit by real ray casts.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -40,8 +39,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static IEnumerable<SphereCollider> colliders => Engine.objects.SelectMany(o => o.components).OfType<SphereCollider>();
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, ~0);
 
         // The nearest sphere the ray enters within maxDistance; one that holds the origin is not hit.
@@ -49,7 +46,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             Vector3 d = direction.normalized;
-            foreach (SphereCollider sphere in colliders.Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+            foreach (SphereCollider sphere in Engine.All<SphereCollider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 Vector3 m = origin - sphere.transform.position;
                 float along = Vector3.Dot(m, d);
@@ -63,6 +60,6 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => colliders.Where(c => (c.transform.position - position).magnitude <= c.radius + radius).ToArray();
+        public static Collider[] OverlapSphere(Vector3 position, float radius) => Engine.All<SphereCollider>().Where(c => (c.transform.position - position).magnitude <= c.radius + radius).ToArray();
     }
 }
